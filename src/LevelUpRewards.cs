@@ -49,6 +49,8 @@ public class LevelUpRewards : MonoBehaviour {
 
 	void UpdateUI()
 	{
+		levelNumberUI.text = currentLevel.ToString ();
+		levelRewardUI.text = currentReward.ToString ();
 		totalSurvivorsUnlocked = Mathf.RoundToInt(SecurePlayerPrefs.GetFloat("totalSurvivorsUnlocked"));
 		// Shows the survivor at slot totalSurvivorsUnlocked and the one after it. Both slot keys
 		// must hold valid survivorData and surname indexes.

@@ -64,12 +64,16 @@ public class PlayerEndEvents : MonoBehaviour
     }
 
     /// <summary>
-    /// Values 2 to 6 pick their own faction, and anything else, including 1 and 0, falls through to
-    /// faction7Spouse, so faction1Soliders is never chosen here.
+    /// Values 1 to 6 pick their own faction, and anything else, including 0, falls through to
+    /// faction7Spouse.
     /// </summary>
     private void GetFactionType()
     {
-        if (playerEndFaction == 2)
+        if (playerEndFaction == 1)
+        {
+            factionName = faction1Soliders;
+        }
+        else if (playerEndFaction == 2)
         {
             factionName = faction2Followers;
         }

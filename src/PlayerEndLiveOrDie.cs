@@ -80,12 +80,14 @@ public class PlayerEndLiveOrDie : MonoBehaviour
     }
 
     /// <summary>
-    /// Only 2 to 6 map to their own faction; every other value, 1 among them, uses faction7Spouse,
-    /// leaving faction1Soliders unused.
+    /// Only 1 to 6 map to their own faction; every other value uses faction7Spouse.
     /// </summary>
     private void GetFactionType()
     {
-        if(playerEndFaction == 2)
+        if(playerEndFaction == 1)
+        {
+            factionName = faction1Soliders;
+        } else if(playerEndFaction == 2)
         {
             factionName = faction2Followers;
         } else if (playerEndFaction == 3)

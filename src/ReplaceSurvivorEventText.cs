@@ -160,8 +160,7 @@ public class ReplaceSurvivorEventText : MonoBehaviour
 
     private void NewBFFRejectedText()
     {
-        // The text says "he" whatever the survivor's isFemale value is.
-        eventQuestionText.text = dailySurvivorName + " tells you he doesn't want to be your best friend. (TIP: Improve your CHARISMA)";
+        eventQuestionText.text = dailySurvivorName + " tells you " + (survivor.isFemale ? "she" : "he") + " doesn't want to be your best friend. (TIP: Improve your CHARISMA)";
     }
 
     private void NewBFFSuccessText()

@@ -63,6 +63,7 @@ public class SetStoryChoices : MonoBehaviour
     {
         // Finds the lowest slot that fits. numSurvivorsCounted then holds one past that slot, so
         // choice 2 searches only later slots and can never pick the same survivor.
+        numSurvivorsCounted = 0;
         for (int survivorNum = 0; survivorNum < numSurvivorsToCount; survivorNum++)
         {
             int survivorStatus = Mathf.RoundToInt(SecurePlayerPrefs.GetFloat("Survivor" + survivorNum + "Status"));
@@ -79,8 +80,7 @@ public class SetStoryChoices : MonoBehaviour
 
     private void CheckForStoryChoice2()
     {
-        // This starts where choice 1 stopped. numSurvivorsCounted is never reset, so a second call
-        // on the same object starts past the end and sets neither choice.
+        // This starts where choice 1 stopped.
         for (int survivorNum = numSurvivorsCounted; survivorNum < numSurvivorsToCount; survivorNum++)
         {
             int survivorStatus = Mathf.RoundToInt(SecurePlayerPrefs.GetFloat("Survivor" + survivorNum + "Status"));
