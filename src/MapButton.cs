@@ -108,8 +108,8 @@ public class MapButton : MonoBehaviour
     {
         buttonComplete.GetComponent<Image>().fillAmount = goalProgress;
         // goalProgress is clamped to 0..1, so the label reads 0% to 100%.
-        unlockedPercentText.text = (goalProgress * 100) + "%";
-        completePercentText.text = (goalProgress * 100) + "%";
+        unlockedPercentText.text = Mathf.RoundToInt(goalProgress * 100) + "%";
+        completePercentText.text = Mathf.RoundToInt(goalProgress * 100) + "%";
     }
 
     public void ShowHelpText()

@@ -32,8 +32,8 @@ public class MapGoalCards : MonoBehaviour
     void SetProgress()
     {
         Complete.GetComponent<Image>().fillAmount = goalProgress;
-        unlockedPercentText.text = (goalProgress * 100) + "%";
-        completePercentText.text = (goalProgress * 100) + "%";
+        unlockedPercentText.text = Mathf.RoundToInt(goalProgress * 100) + "%";
+        completePercentText.text = Mathf.RoundToInt(goalProgress * 100) + "%";
 
     }
 }

@@ -64,6 +64,9 @@ public class MapTests : GameTest
         Assert.Equal(0.47f, Field<GameObject>(button, "buttonComplete").GetComponent<Image>().fillAmount);
         Assert.Equal("47%", Field<Text>(button, "unlockedPercentText").text);
         Assert.Equal("goal", Field<Text>(button, "helpText").text);
+        Save("map1032Progress", 60);
+        button = Button();
+        Assert.Equal(new[] { "60%", "60%" }, new[] { Field<Text>(button, "unlockedPercentText").text, Field<Text>(button, "completePercentText").text });
     }
 
     [Fact]
@@ -97,5 +100,8 @@ public class MapTests : GameTest
         Assert.Equal(1f, complete.GetComponent<Image>().fillAmount);
         Assert.Equal("100%", unlocked.text);
         Assert.Equal("100%", done.text);
+        Save("map2072Progress", 60);
+        Make<MapGoalCards>(new { goalNumber = 2072, Complete = complete, unlockedPercentText = unlocked, completePercentText = done });
+        Assert.Equal(new[] { "60%", "60%" }, new[] { unlocked.text, done.text });
     }
 }
