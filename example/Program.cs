@@ -29,13 +29,7 @@ public static class Program
         SecurePlayerPrefs.SetInt("totalSurvivorsUnlocked", slotSurvivors.Length);
 
         V[] leaderValues = { V.leadership, V.smarts, V.charisma, V.luck, V.appeal, V.health, V.name, V.surname, V.gender };
-        GameObject values = Build.Inactive("Values");
-        Build.Add<valueManager>(values);
-        Build.Add<CountryNameGenerator>(values);
-        foreach (V value in leaderValues)
-        {
-            Build.Add<ValueScript>(values, new { valueType = value });
-        }
+        GameObject values = Build.Values(leaderValues);
         Build.Add<ValueScript>(values, new { valueType = V.totalActiveSurvivors });
         Build.Add<ValueScript>(values, new { valueType = V.dailySurvivor });
 
@@ -145,6 +139,21 @@ public static class Build
             }
         }
         return component;
+    }
+
+    /// <summary>
+    /// The inactive object named "Values": valueManager, CountryNameGenerator and a ValueScript a type.
+    /// </summary>
+    public static GameObject Values(params V[] types)
+    {
+        GameObject values = Inactive("Values");
+        Add<valueManager>(values);
+        Add<CountryNameGenerator>(values);
+        foreach (V type in types)
+        {
+            Add<ValueScript>(values, new { valueType = type });
+        }
+        return values;
     }
 
     public static Text Text()

@@ -120,19 +120,9 @@ public abstract class GameTest
         });
     }
 
-    /// <summary>
-    /// The object named "Values": valueManager, CountryNameGenerator and a ValueScript a type.
-    /// </summary>
     protected static void Values(params V[] types)
     {
-        GameObject values = Build.Inactive("Values");
-        Build.Add<valueManager>(values);
-        Build.Add<CountryNameGenerator>(values);
-        foreach (V type in types)
-        {
-            Build.Add<ValueScript>(values, new { valueType = type });
-        }
-        values.SetActive(true);
+        Build.Values(types).SetActive(true);
     }
 
     /// <summary>
