@@ -6,7 +6,8 @@ public class HideIfStandalone : MonoBehaviour {
 
 	// Use this for initialization
 	void Start () {
-		// Hides the target on every platform.
-		objectToShow.SetActive (false);
+		// Hides the target on the standalone players only.
+		if (Application.platform == RuntimePlatform.WindowsPlayer || Application.platform == RuntimePlatform.OSXPlayer || Application.platform == RuntimePlatform.LinuxPlayer)
+			objectToShow.SetActive (false);
 	}
 }

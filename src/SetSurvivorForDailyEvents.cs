@@ -283,8 +283,12 @@ public class SetSurvivorForDailyEvents : MonoBehaviour
     {
         Debug.Log("List of Daily Event Types = " + string.Join("\n", possibleEventTypes));
 
-        // Every collected code is equally likely. If the survivor has no flags set, the list is
-        // empty and the lookup below throws.
+        // Every collected code is equally likely. A survivor with no flags set gets 0, the value
+        // that a new save reads, as no code fits.
+        if (possibleEventTypes.Count == 0)
+        {
+            possibleEventTypes.Add(0);
+        }
         int listRandom = Random.Range(0, possibleEventTypes.Count);
 
         print("List Length = " + possibleEventTypes.Count);

@@ -151,6 +151,14 @@ public class SaveTests : GameTest
         Make<HideIfStandalone>(new { objectToShow = shown });
         Frames();
         Assert.False(shown.activeSelf);
+
+        RuntimePlatform host = Application.platform;
+        Application.platform = RuntimePlatform.Android;
+        GameObject onMobile = Obj();
+        Make<HideIfStandalone>(new { objectToShow = onMobile });
+        Frames();
+        Application.platform = host;
+        Assert.True(onMobile.activeSelf);
     }
 
     [Fact]

@@ -145,6 +145,12 @@ public class SurvivorTests : GameTest
         Assert.Equal("", SecurePlayerPrefs.GetString("dailySurvivor"));
         Object.FindObjectsOfType<SetSurvivorForDailyEvents>()[0].StartSetDailySurvivor();
         Assert.Equal(1, Saved("dailySurvivor"));
+
+        // S3 has no flags, so no event code fits.
+        Save("Survivor0", 3);
+        Object.FindObjectsOfType<SetSurvivorForDailyEvents>()[0].StartSetDailySurvivor();
+        Assert.Equal(3, Saved("dailySurvivor"));
+        Assert.Equal(0, Saved("dailySurvivorEventType"));
     }
 
     [Fact]

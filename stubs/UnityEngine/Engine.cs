@@ -84,6 +84,22 @@ namespace UnityEngine
         }
     }
 
+    public enum RuntimePlatform
+    {
+        OSXPlayer,
+        WindowsPlayer,
+        LinuxPlayer,
+        Android
+    }
+
+    public static class Application
+    {
+        /// <summary>
+        /// The desktop player of the system that runs the host; a test may set another.
+        /// </summary>
+        public static RuntimePlatform platform { get; set; } = OperatingSystem.IsWindows() ? RuntimePlatform.WindowsPlayer : OperatingSystem.IsMacOS() ? RuntimePlatform.OSXPlayer : RuntimePlatform.LinuxPlayer;
+    }
+
     public static class Debug
     {
         public static void Log(object message)
