@@ -129,11 +129,8 @@ public class DisplayAllSurvivors : MonoBehaviour {
   /// </summary>
   private void AddSurvivorToList (int listID, int dataID, int status)
   {
-    int i = listID;
-    int z = dataID;
-
     // dataID must be a valid index into survivorData, or this throws.
-    DailySurvivorData person = SurvivorScriptableObjectData.Instance.survivorData[z] as DailySurvivorData;
+    DailySurvivorData person = SurvivorScriptableObjectData.Instance.survivorData[dataID] as DailySurvivorData;
     GameObject newSurvivor = Instantiate(scrollItemPrefab);
 
     //Place survivor in the corret scroll grouping
@@ -150,11 +147,11 @@ public class DisplayAllSurvivors : MonoBehaviour {
       newSurvivor.transform.SetParent(scrollContentAlive.transform, false);
     }
 
-    string sName = (person.SurvivorName);
+    string sName = person.SurvivorName;
     // The saved surname number indexes playerSurnames, so it must be within that array.
-    int numFacSurname = SecurePlayerPrefs.GetInt("Survivor" + i + "Surname");
+    int numFacSurname = SecurePlayerPrefs.GetInt("Survivor" + listID + "Surname");
     string sSurname = playerDataGameObject.GetComponent<PlayerData>().playerSurnames[numFacSurname];
-    string sProf = (person.SurvivorProfession);
+    string sProf = person.SurvivorProfession;
 
     newSurvivor.gameObject.GetComponent<DisplaySurvivorPortrait>().textSurvivorFullName.text = sName + " " + sSurname + " " + sProf;
     newSurvivor.gameObject.GetComponent<DisplaySurvivorPortrait>().imageSurvivorPortrait.sprite = person.SurvivorPortrait;
@@ -198,21 +195,21 @@ public class DisplayAllSurvivors : MonoBehaviour {
     // Companion numbers are compared to the data index; 0 means none, so the survivor at data
     // index 0 can never be shown as a companion.
     int bestFriendNum = Mathf.RoundToInt(SecurePlayerPrefs.GetFloat("hasBestFriend"));
-    if (bestFriendNum == z && bestFriendNum != 0) {
+    if (bestFriendNum == dataID && bestFriendNum != 0) {
       newSurvivor.gameObject.GetComponent<DisplaySurvivorPortrait>().currentBestFriendGameObject.SetActive(true);
     } else {
       newSurvivor.gameObject.GetComponent<DisplaySurvivorPortrait>().currentBestFriendGameObject.SetActive(false);//DEFAULT TO INACTIVE
     }
 
     int loverNum = Mathf.RoundToInt(SecurePlayerPrefs.GetFloat("hasLover"));
-    if (loverNum == z && loverNum != 0) {
+    if (loverNum == dataID && loverNum != 0) {
       newSurvivor.gameObject.GetComponent<DisplaySurvivorPortrait>().currentLoverGameObject.SetActive(true);
     } else {
       newSurvivor.gameObject.GetComponent<DisplaySurvivorPortrait>().currentLoverGameObject.SetActive(false);//DEFAULT TO INACTIVE
     }
 
     int spouseNum = Mathf.RoundToInt(SecurePlayerPrefs.GetFloat("hasSpouse"));
-    if (spouseNum == z && spouseNum != 0) {
+    if (spouseNum == dataID && spouseNum != 0) {
       newSurvivor.gameObject.GetComponent<DisplaySurvivorPortrait>().currentSpouseGameObject.SetActive(true);
     } else {
       newSurvivor.gameObject.GetComponent<DisplaySurvivorPortrait>().currentSpouseGameObject.SetActive(false);//DEFAULT TO INACTIVE

@@ -60,7 +60,7 @@ public class SetSurvivorForDailyEvents : MonoBehaviour
                 int playerBestFriend = Mathf.RoundToInt(SecurePlayerPrefs.GetFloat("hasBestFriend"));
                 int playerLover = Mathf.RoundToInt(SecurePlayerPrefs.GetFloat("hasLover"));
                 int playerSpouse = Mathf.RoundToInt(SecurePlayerPrefs.GetFloat("hasSpouse"));
-                int thisSurvivor = Mathf.RoundToInt(SecurePlayerPrefs.GetFloat("Survivor" + i + ""));
+                int thisSurvivor = Mathf.RoundToInt(SecurePlayerPrefs.GetFloat("Survivor" + i));
 
                 if (playerBestFriend != thisSurvivor && playerLover != thisSurvivor && playerSpouse != thisSurvivor)
                 {
@@ -103,7 +103,7 @@ public class SetSurvivorForDailyEvents : MonoBehaviour
                 int playerBestFriend = Mathf.RoundToInt(SecurePlayerPrefs.GetFloat("hasBestFriend"));
                 int playerLover = Mathf.RoundToInt(SecurePlayerPrefs.GetFloat("hasLover"));
                 int playerSpouse = Mathf.RoundToInt(SecurePlayerPrefs.GetFloat("hasSpouse"));
-                int thisSurvivor = Mathf.RoundToInt(SecurePlayerPrefs.GetFloat("Survivor" + i + ""));
+                int thisSurvivor = Mathf.RoundToInt(SecurePlayerPrefs.GetFloat("Survivor" + i));
 
                 if (playerBestFriend != thisSurvivor && playerLover != thisSurvivor && playerSpouse != thisSurvivor)
                 {
@@ -112,7 +112,7 @@ public class SetSurvivorForDailyEvents : MonoBehaviour
                     if (tempSurvivorCount == randomSurvivor)
                     {
                         // Stores the survivor id saved in slot i, not the slot index i.
-                        choosenSurvivor = Mathf.RoundToInt(SecurePlayerPrefs.GetFloat("Survivor" + i + ""));
+                        choosenSurvivor = Mathf.RoundToInt(SecurePlayerPrefs.GetFloat("Survivor" + i));
                         break;
                     }
                 }
@@ -140,7 +140,6 @@ public class SetSurvivorForDailyEvents : MonoBehaviour
     {
         // The list is rebuilt on every pick, so codes from an earlier survivor never carry over.
         possibleEventTypes = new List<int>();
-        possibleEventTypes.Clear();
 
         // Each search adds fixed event codes for the survivor's flags. The codes fall in families:
         // 101-113 for likes, 201-214 for pro traits, 301-316 for con traits. One survivor can add

@@ -176,8 +176,7 @@ public class SetSurvivorPortraitAndNames : MonoBehaviour
             // full name always uses the player's saved surname, whichever survivor is shown.
             playerDataGameObject = GameObject.Find("PlayerData");
 
-            int temp_choosenSurname = Mathf.RoundToInt(SecurePlayerPrefs.GetFloat("surname"));
-            string playerSurname = playerDataGameObject.GetComponent<PlayerData>().playerSurnames[temp_choosenSurname];
+            string playerSurname = playerDataGameObject.GetComponent<PlayerData>().playerSurnames[Mathf.RoundToInt(SecurePlayerPrefs.GetFloat("surname"))];
 
             survivorFullNameText.text = ("" + survivor.SurvivorName) + " " + playerSurname + " " + ("" + survivor.SurvivorProfession);
         }
