@@ -262,9 +262,9 @@ public class DisplaySurvivorData : MonoBehaviour
         {
             if(survivorListID == 0)
             {
-                foreach(var resultoModi in valuesToChange)
+                foreach(var valueChange in valuesToChange)
                 {
-                    EventScript.executeValueChange(resultoModi);
+                    EventScript.executeValueChange(valueChange);
                 }
                 SecurePlayerPrefs.SetInt("activeSurvivor", survivorListID);
             }
@@ -277,9 +277,9 @@ public class DisplaySurvivorData : MonoBehaviour
     /// </summary>
     public void SaveCharacter()
     {
-        foreach(var resultoModi in valuesToChange)
+        foreach(var valueChange in valuesToChange)
             {
-                EventScript.executeValueChange(resultoModi);
+                EventScript.executeValueChange(valueChange);
             }
         SecurePlayerPrefs.SetInt("Survivor" + survivorListID + "Status", 5);
         SecurePlayerPrefs.SetInt("activeSurvivor", survivorListID);

@@ -275,17 +275,17 @@ public class GenRandomPlayer : MonoBehaviour
 
         if (randomSurname > 0)
         {
-            int randSurnumberNumber = Random.Range(0, 3);
+            int randomSurnameNumber = Random.Range(0, 3);
 
             // Each high stat id maps to its own block of three surnames: 1 to 0-2, 2 to 3-5, up to
             // 6 to 15-17.
             if (chooseHighStat == 1)
             {
-                if (randSurnumberNumber == 0)
+                if (randomSurnameNumber == 0)
                 {
                     playerSurname = 0;
                 }
-                else if (randSurnumberNumber == 1)
+                else if (randomSurnameNumber == 1)
                 {
                     playerSurname = 1;
                 }
@@ -297,11 +297,11 @@ public class GenRandomPlayer : MonoBehaviour
 
             if (chooseHighStat == 2)
             {
-                if (randSurnumberNumber == 0)
+                if (randomSurnameNumber == 0)
                 {
                     playerSurname = 3;
                 }
-                else if (randSurnumberNumber == 1)
+                else if (randomSurnameNumber == 1)
                 {
                     playerSurname = 4;
                 }
@@ -313,11 +313,11 @@ public class GenRandomPlayer : MonoBehaviour
 
             if (chooseHighStat == 3)
             {
-                if (randSurnumberNumber == 0)
+                if (randomSurnameNumber == 0)
                 {
                     playerSurname = 6;
                 }
-                else if (randSurnumberNumber == 1)
+                else if (randomSurnameNumber == 1)
                 {
                     playerSurname = 7;
                 }
@@ -329,11 +329,11 @@ public class GenRandomPlayer : MonoBehaviour
 
             if (chooseHighStat == 4)
             {
-                if (randSurnumberNumber == 0)
+                if (randomSurnameNumber == 0)
                 {
                     playerSurname = 9;
                 }
-                else if (randSurnumberNumber == 1)
+                else if (randomSurnameNumber == 1)
                 {
                     playerSurname = 10;
                 }
@@ -347,7 +347,7 @@ public class GenRandomPlayer : MonoBehaviour
             {
                 // Appeal uses 14 one time in three. Otherwise it uses 12 or 13 by gender, so the
                 // other roll values do not pick a surname.
-                if (randSurnumberNumber == 0)
+                if (randomSurnameNumber == 0)
                 {
                     playerSurname = 14;
                 }
@@ -366,11 +366,11 @@ public class GenRandomPlayer : MonoBehaviour
 
             if (chooseHighStat == 6)
             {
-                if (randSurnumberNumber == 0)
+                if (randomSurnameNumber == 0)
                 {
                     playerSurname = 15;
                 }
-                else if (randSurnumberNumber == 1)
+                else if (randomSurnameNumber == 1)
                 {
                     playerSurname = 16;
                 }
@@ -400,18 +400,18 @@ public class GenRandomPlayer : MonoBehaviour
                 lowestStat = chooseLowStat3;
             }
 
-            int SurnumberNumber = Random.Range(0, 3);
+            int surnameNumber = Random.Range(0, 3);
 
 
             // Low stat ids map to surnames 18-35 in blocks of three, one block for each id from 1
             // to 6.
             if(lowestStat == 1)
             {
-                if (SurnumberNumber == 0)
+                if (surnameNumber == 0)
                 {
                     playerSurname = 18;
                 }
-                else if (SurnumberNumber == 1)
+                else if (surnameNumber == 1)
                 {
                     playerSurname = 19;
                 }
@@ -422,11 +422,11 @@ public class GenRandomPlayer : MonoBehaviour
             }
             else if(lowestStat == 2)
             {
-                if (SurnumberNumber == 0)
+                if (surnameNumber == 0)
                 {
                     playerSurname = 21;
                 }
-                else if (SurnumberNumber == 1)
+                else if (surnameNumber == 1)
                 {
                     playerSurname = 22;
                 }
@@ -437,11 +437,11 @@ public class GenRandomPlayer : MonoBehaviour
             }
             else if (lowestStat == 3)
             {
-                if (SurnumberNumber == 0)
+                if (surnameNumber == 0)
                 {
                     playerSurname = 24;
                 }
-                else if (SurnumberNumber == 1)
+                else if (surnameNumber == 1)
                 {
                     playerSurname = 25;
                 }
@@ -452,11 +452,11 @@ public class GenRandomPlayer : MonoBehaviour
             }
             else if (lowestStat == 4)
             {
-                if (SurnumberNumber == 0)
+                if (surnameNumber == 0)
                 {
                     playerSurname = 27;
                 }
-                else if (SurnumberNumber == 1)
+                else if (surnameNumber == 1)
                 {
                     playerSurname = 28;
                 }
@@ -467,11 +467,11 @@ public class GenRandomPlayer : MonoBehaviour
             }
             else if (lowestStat == 5)
             {
-                if (SurnumberNumber == 0)
+                if (surnameNumber == 0)
                 {
                     playerSurname = 30;
                 }
-                else if (SurnumberNumber == 1)
+                else if (surnameNumber == 1)
                 {
                     playerSurname = 31;
                 }
@@ -482,11 +482,11 @@ public class GenRandomPlayer : MonoBehaviour
             }
             else
             {
-                if (SurnumberNumber == 0)
+                if (surnameNumber == 0)
                 {
                     playerSurname = 33;
                 }
-                else if (SurnumberNumber == 1)
+                else if (surnameNumber == 1)
                 {
                     playerSurname = 34;
                 }
