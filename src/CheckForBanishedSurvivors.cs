@@ -4,7 +4,7 @@ using UnityEngine;
 public class CheckForBanishedSurvivors : MonoBehaviour
 {
     int numSurvivorsToCount;
-    int countTotalActive;
+    int countTotalBanished;
 
     public valueDefinitions.values vs_type_isBanishedAvailable;
     ValueScript vs_isBanishedAvailable;
@@ -36,22 +36,22 @@ public class CheckForBanishedSurvivors : MonoBehaviour
 
     private void CountBanishedSurvivors ()
     {
-        countTotalActive = 0;
+        countTotalBanished = 0;
         // The list is cleared first so repeated checks do not pile up old entries.
         listOfBanishedSurvivors.Clear();
         for (int i = 0; i < numSurvivorsToCount; i++) {
-            int bsRefNum = Mathf.RoundToInt(SecurePlayerPrefs.GetFloat("Survivor" + i + "Status"));
+            int survivorStatus = Mathf.RoundToInt(SecurePlayerPrefs.GetFloat("Survivor" + i + "Status"));
 
-            if (bsRefNum == 7) {
+            if (survivorStatus == 7) {
                 listOfBanishedSurvivors.Add(i);
-                countTotalActive += 1;
+                countTotalBanished += 1;
             }
         }
 
-        print ("Finished counting banished survivors. Total = " + countTotalActive);
+        print ("Finished counting banished survivors. Total = " + countTotalBanished);
         print("Banished Survivor List = " + listOfBanishedSurvivors.Count);
 
-        if (countTotalActive > 0) {
+        if (countTotalBanished > 0) {
             valueManager.instance.setValue(vs_isBanishedAvailable.valueType, 1f);
             // The int overload of Random.Range leaves out the max, so every index in the list can
             // be picked.

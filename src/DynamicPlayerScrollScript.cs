@@ -64,44 +64,44 @@ public class DynamicPlayerScrollScript : MonoBehaviour
 
         survivor = (DailySurvivorData)SurvivorScriptableObjectData.Instance.survivorData[playerSurvivor];
 
-        GameObject gameObject = Instantiate(scrollItemPrefab);
-        gameObject.transform.SetParent(scrollContent.transform, false);
+        GameObject scrollItem = Instantiate(scrollItemPrefab);
+        scrollItem.transform.SetParent(scrollContent.transform, false);
 
         // NAME
         string playerName = survivor.SurvivorName;
         string playerSurname = playerDataGameObject.GetComponent<PlayerData>().playerSurnames[SecurePlayerPrefs.GetInt("Player" + playerNumber + "Surname")];
         string playerProfession = survivor.SurvivorProfession;
 
-        gameObject.gameObject.GetComponent<HistoryPlayerInfo>().playerNameText.text = playerName + " " + playerSurname + " " + playerProfession;
+        scrollItem.GetComponent<HistoryPlayerInfo>().playerNameText.text = playerName + " " + playerSurname + " " + playerProfession;
 
         // PORTRAIT
-        gameObject.gameObject.GetComponent<HistoryPlayerInfo>().playerPortrait.sprite = survivor.SurvivorPortrait;
+        scrollItem.GetComponent<HistoryPlayerInfo>().playerPortrait.sprite = survivor.SurvivorPortrait;
 
         // DAY DIED
-        gameObject.GetComponent<HistoryPlayerInfo>().playerDiedText.text = "DAY " + SecurePlayerPrefs.GetInt("Player" + playerNumber + "DayDied");
+        scrollItem.GetComponent<HistoryPlayerInfo>().playerDiedText.text = "DAY " + SecurePlayerPrefs.GetInt("Player" + playerNumber + "DayDied");
 
         // DAYS AS LEADER
-        gameObject.GetComponent<HistoryPlayerInfo>().playerRuledText.text = "" + SecurePlayerPrefs.GetInt("Player" + playerNumber + "DaysLeader") + " Days as Leader";
+        scrollItem.GetComponent<HistoryPlayerInfo>().playerRuledText.text = "" + SecurePlayerPrefs.GetInt("Player" + playerNumber + "DaysLeader") + " Days as Leader";
 
         // Day Zero Check
-        gameObject.gameObject.GetComponent<HistoryPlayerInfo>().TurnOnDayZero(playerNumber); 
+        scrollItem.GetComponent<HistoryPlayerInfo>().TurnOnDayZero(playerNumber); 
 
         // LOG
-        gameObject.GetComponent<HistoryPlayerInfo>().playerLogText.text = "" + SecurePlayerPrefs.GetString("Player" + playerNumber + "Log");
+        scrollItem.GetComponent<HistoryPlayerInfo>().playerLogText.text = "" + SecurePlayerPrefs.GetString("Player" + playerNumber + "Log");
 
         // END TYPE
         int endType = SecurePlayerPrefs.GetInt("Player" + playerNumber + "EndType");
         // endType indexes four parallel arrays on HistoryPlayerInfo, so each array needs an entry
         // for every end type that is saved.
-        gameObject.GetComponent<HistoryPlayerInfo>().playerEndText.text = gameObject.GetComponent<HistoryPlayerInfo>().playerEndStrings[endType];
-        gameObject.GetComponent<HistoryPlayerInfo>().playerEndText.color = gameObject.GetComponent<HistoryPlayerInfo>().playerEndColors[endType];
-        gameObject.GetComponent<HistoryPlayerInfo>().playerEndImage.sprite = gameObject.GetComponent<HistoryPlayerInfo>().playerEndSprites[endType];
-        gameObject.GetComponent<HistoryPlayerInfo>().playerEndImage.color = gameObject.GetComponent<HistoryPlayerInfo>().playerEndColors[endType];
+        scrollItem.GetComponent<HistoryPlayerInfo>().playerEndText.text = scrollItem.GetComponent<HistoryPlayerInfo>().playerEndStrings[endType];
+        scrollItem.GetComponent<HistoryPlayerInfo>().playerEndText.color = scrollItem.GetComponent<HistoryPlayerInfo>().playerEndColors[endType];
+        scrollItem.GetComponent<HistoryPlayerInfo>().playerEndImage.sprite = scrollItem.GetComponent<HistoryPlayerInfo>().playerEndSprites[endType];
+        scrollItem.GetComponent<HistoryPlayerInfo>().playerEndImage.color = scrollItem.GetComponent<HistoryPlayerInfo>().playerEndColors[endType];
 
         // Player Number (#)
         string thePlayerNumber = "#" + (playerNumber + 1);
-        gameObject.GetComponent<HistoryPlayerInfo>().playerNumberText.text = thePlayerNumber;
+        scrollItem.GetComponent<HistoryPlayerInfo>().playerNumberText.text = thePlayerNumber;
 
-        gameObject.gameObject.GetComponent<HistoryPlayerInfo>().CheckScrollViewStatus();
+        scrollItem.GetComponent<HistoryPlayerInfo>().CheckScrollViewStatus();
     }
 }
